@@ -94,6 +94,17 @@ public class GameTests
         Assert.Equal("Car Lvl:2", Camera.CarLvlText.text);
         Assert.Equal(1, PlayerPrefs.GetInt("FuelLVL"));
         Assert.Equal(1, PlayerPrefs.GetInt("EngineLVL"));
+        // Once a level's text shows Max, that level is no longer sold.
+        Movement.score = 5000;
+        for (int buy = 0; buy < 5; buy++)
+        {
+            PlayerLoop.Frame(0.1f, KeyCode.Alpha1);
+            PlayerLoop.Frame(0.1f, KeyCode.Alpha2);
+            PlayerLoop.Frame(0.1f, KeyCode.Alpha3);
+        }
+        Assert.Equal(6, FollowPlayer.FuelLVL);
+        Assert.Equal(5, FollowPlayer.EngineLVL);
+        Assert.Equal(2, FollowPlayer.CarLvl);
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class FollowPlayer : MonoBehaviour
             GameOverPTR.GetComponent<SpriteRenderer>().enabled = true;
         }
         //For the Fuel Upgrades
-        if (Input.GetKeyDown(KeyCode.Alpha1) && Movement.score - FuelCost >= 0)
+        if (Input.GetKeyDown(KeyCode.Alpha1) && Movement.score - FuelCost >= 0 && FuelLVL < MaxFuel)
         {
             Movement.score = Movement.score - FuelCost;
             FuelLVL += 1;
@@ -84,7 +84,7 @@ public class FollowPlayer : MonoBehaviour
         //For Engine Upgrade
         else if (Input.GetKeyDown(KeyCode.Alpha2) )
         {
-            if(Movement.score - EngineCost >= 0)
+            if(Movement.score - EngineCost >= 0 && EngineLVL < MaxEngine)
             {
             Movement.score = Movement.score - EngineCost;
             EngineCost += 30;
@@ -97,7 +97,7 @@ public class FollowPlayer : MonoBehaviour
 
         }
         //For Car Upgrade
-        else if (Input.GetKeyDown(KeyCode.Alpha3) && Movement.score - CarCost >= 0)
+        else if (Input.GetKeyDown(KeyCode.Alpha3) && Movement.score - CarCost >= 0 && getCarLvl() < MaxCar)
         {
             Movement.score -= CarCost;
             CarLvl += 1;
