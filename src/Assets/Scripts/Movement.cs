@@ -27,24 +27,18 @@ public class Movement : MonoBehaviour
         {
             //Changes the size of the sprite on the render 
             //And changes the size of the box collider
-            Vector3 temps = new Vector3(1f, 1f, 0);
-            transform.localScale = temps;
-            Vector3 temp = new Vector3(3, 1, 0);
-            GetComponent<BoxCollider>().size = temp;
+            transform.localScale = new Vector3(1f, 1f, 0);
+            GetComponent<BoxCollider>().size = new Vector3(3, 1, 0);
         }
         if(FollowPlayer.CarLvl == 2)
         {
-            Vector3 temps = new Vector3(0.4f, 0.4f, 0);
-            transform.localScale = temps;
-            Vector3 temp = new Vector3(10, 2, 0);
-            GetComponent<BoxCollider>().size = temp;
+            transform.localScale = new Vector3(0.4f, 0.4f, 0);
+            GetComponent<BoxCollider>().size = new Vector3(10, 2, 0);
         }
         if (FollowPlayer.CarLvl == 3)
         {
-            Vector3 temps = new Vector3(0.4f, 0.4f, 0);
-            transform.localScale = temps;
-            Vector3 temp = new Vector3(10, 2, 0);
-            GetComponent<BoxCollider>().size = temp;
+            transform.localScale = new Vector3(0.4f, 0.4f, 0);
+            GetComponent<BoxCollider>().size = new Vector3(10, 2, 0);
         }
         //the Fuel amount is calculated 
         fuelAmount = 20*FollowPlayer.getCarLvl() * FollowPlayer.FuelLVL;
