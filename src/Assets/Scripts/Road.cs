@@ -25,9 +25,9 @@ public class Road : MonoBehaviour
         if(Movement.start == true  && Movement.Restart == false)
     {
             //10 to 20 is the area where the car will spawn
-            int range2 = Random.Range(10,20);
-            int range = Random.Range(RoadObjects.bottom, RoadObjects.top);
-            Vector3 pos = new Vector3(Car.position.x - range2, range, Car.position.z);
+            int distanceAhead = Random.Range(10,20);
+            int lane = Random.Range(RoadObjects.bottom, RoadObjects.top);
+            Vector3 pos = new Vector3(Car.position.x - distanceAhead, lane, Car.position.z);
             //Gets the time in seconds
             Timer += Time.deltaTime;
             //spawns a car every spawnTimer seconds
